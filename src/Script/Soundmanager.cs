@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Soundmanager : MonoBehaviour
+{
+    public static bool ismaplock;
+}

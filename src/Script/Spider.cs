@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// An enemy's script; its movement is not in this project.
+public class Spider : MonoBehaviour
+{
+}
