@@ -20,7 +20,11 @@ var enemies = new[]
 };
 held.GetColision(true);
 Console.WriteLine("GetColision(true), then the block touches each enemy:");
-foreach (var enemy in enemies) Engine.Contact(box, enemy.GetComponent<Collider2D>());
+foreach (var enemy in enemies)
+{
+    enemy.transform.position = held.transform.position;
+    Engine.Contact(box, enemy.GetComponent<Collider2D>());
+}
 foreach (var enemy in enemies) Report(enemy);
 var late = Scene.Target("frog", typeof(FlogEnamy), "late frog");
 Engine.Step(0.2f);
@@ -40,7 +44,9 @@ var far = Scene.Throw(8, 360);
 var onTile = Scene.Throw(-8, -360);
 var onHedgehog = Scene.Throw(-8, -360);
 Engine.Step(0.25f);
-Engine.Contact(hit.GetComponent<Collider2D>(), Scene.Target("saudo", typeof(BugsEnamy), "bug").GetComponent<Collider2D>());
+var bug = Scene.Target("saudo", typeof(BugsEnamy), "bug");
+bug.transform.position = hit.transform.position;
+Engine.Contact(hit.GetComponent<Collider2D>(), bug.GetComponent<Collider2D>());
 Engine.Contact(onTile.GetComponent<Collider2D>(), Scene.Target("tile", null).GetComponent<Collider2D>());
 Engine.Contact(onHedgehog.GetComponent<Collider2D>(), Scene.Target("chong", typeof(Hedgehog), "hedgehog").GetComponent<Collider2D>());
 Console.WriteLine("a throw at an enemy, one into the open, one at a tile, one at a hedgehog; 0.25 s later:");
