@@ -6,7 +6,6 @@ using UnityEngine.SceneManagement;
 
 var player = Scene.Player();
 var held = Scene.HeldBlock();
-var box = held.GetComponent<BoxCollider2D>();
 Engine.Step(0.02f);
 
 Console.WriteLine("== Held block");
@@ -23,14 +22,14 @@ Console.WriteLine("GetColision(true), then the block touches each enemy:");
 foreach (var enemy in enemies)
 {
     enemy.transform.position = held.transform.position;
-    Engine.Contact(box, enemy.GetComponent<Collider2D>());
+    Scene.Touch(held, enemy);
 }
 foreach (var enemy in enemies) Report(enemy);
 var late = Scene.Target("frog", typeof(FlogEnamy), "late frog");
 Engine.Step(0.2f);
-Engine.Contact(box, late.GetComponent<Collider2D>());
+Scene.Touch(held, late);
 held.GetColision(true);
-Engine.Contact(box, Scene.Target("Player", null, "friend").GetComponent<Collider2D>());
+Scene.Touch(held, Scene.Target("Player", null, "friend"));
 Console.WriteLine("a frog touched after the 0.1 s hit window, then a non-enemy inside a new one:");
 Report(late);
 Engine.Step(3);
@@ -47,9 +46,9 @@ var throws = new[] { hit, far, onTile, onHedgehog };
 Engine.Step(0.25f);
 var bug = Scene.Target("saudo", typeof(BugsEnamy), "bug");
 bug.transform.position = hit.transform.position;
-Engine.Contact(hit.GetComponent<Collider2D>(), bug.GetComponent<Collider2D>());
-Engine.Contact(onTile.GetComponent<Collider2D>(), Scene.Target("tile", null).GetComponent<Collider2D>());
-Engine.Contact(onHedgehog.GetComponent<Collider2D>(), Scene.Target("chong", typeof(Hedgehog), "hedgehog").GetComponent<Collider2D>());
+Scene.Touch(hit, bug);
+Scene.Touch(onTile, Scene.Target("tile", null));
+Scene.Touch(onHedgehog, Scene.Target("chong", typeof(Hedgehog), "hedgehog"));
 Console.WriteLine("a throw at an enemy, one into the open, one at a tile, one at a hedgehog; 0.25 s later:");
 foreach (var gun in throws) Flight(gun);
 for (var i = 0; i < 4; i++) Engine.Step(0.25f);

@@ -6,6 +6,10 @@ public static class Scene
 {
     public static T Make<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 
+    // The physics reports that the block's collider and the target's first collider touch.
+    public static void Touch(Component block, GameObject target) =>
+        Engine.Contact(block.GetComponent<Collider2D>(), target.GetComponent<Collider2D>());
+
     // The managers and the player at the origin, whose rig holds the weapon bone at child 0/0/2/0.
     public static PlayerMoving Player()
     {

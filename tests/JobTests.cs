@@ -19,8 +19,6 @@ public class JobTests
         return writer.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
     }
 
-    static void Touch(Component a, GameObject b) => Engine.Contact(a.GetComponent<Collider2D>(), b.GetComponent<Collider2D>());
-
     static block Held()
     {
         Scene.Player();
@@ -44,7 +42,7 @@ public class JobTests
 
         var bug = Scene.Target("saudo", typeof(BugsEnamy));
         held.GetColision(true);
-        Touch(held, bug);
+        Scene.Touch(held, bug);
         var body = bug.GetComponent<Rigidbody2D>();
         Assert.False(bug.GetComponent<BugsEnamy>().enabled || bug.GetComponent<BoxCollider2D>().enabled || bug.GetComponent<CircleCollider2D>().enabled);
         Assert.Equal((2f, new Vector2(0, 6), -1f), (body.gravityScale, body.velocity, bug.transform.localScale.y));
@@ -61,7 +59,7 @@ public class JobTests
         var bug = Scene.Target("saudo", typeof(BugsEnamy));
         held.GetColision(open);
         Engine.Step(wait);
-        Touch(held, bug);
+        Scene.Touch(held, bug);
         Assert.True(bug.GetComponent<BugsEnamy>().enabled);
         Assert.Equal(0, Uimanager.instance.nowenmylength);
     }
@@ -78,7 +76,7 @@ public class JobTests
         var held = Held();
         var enemy = Scene.Target(tag, script, body: body);
         held.GetColision(true);
-        Touch(held, enemy);
+        Scene.Touch(held, enemy);
         Assert.False(enemy.GetComponent<MonoBehaviour>().enabled);
         Assert.Equal((2f, kills == 1 ? new Vector2(0, 6) : default), (enemy.GetComponent<Rigidbody2D>().gravityScale, enemy.GetComponent<Rigidbody2D>().velocity));
         Assert.Equal((kills, kills * 100), (Uimanager.instance.nowenmylength, ItemManager.Instance.score));
@@ -97,7 +95,7 @@ public class JobTests
         var target = Scene.Target(tag, script, name);
         target.GetComponent<Collider2D>().isTrigger = trigger;
         held.GetColision(true);
-        Touch(held, target);
+        Scene.Touch(held, target);
         Assert.True(target.GetComponent<MonoBehaviour>().enabled);
         Assert.Equal(0, Uimanager.instance.nowenmylength);
     }
@@ -127,7 +125,7 @@ public class JobTests
         Scene.Player();
         var gun = Scene.Throw(10, 90);
         Engine.Step(0.1f);
-        Touch(gun, Scene.Target(tag, script));
+        Scene.Touch(gun, Scene.Target(tag, script));
         Assert.Equal(!breaks, gun.ismove);
         Assert.Equal(breaks ? 1 : 0, gun.GetComponent<Rigidbody2D>().gravityScale);
         Assert.Equal((!breaks, breaks), (gun.GetComponent<BoxCollider2D>().enabled, gun.GetComponent<AudioSource>().isPlaying));
@@ -140,7 +138,7 @@ public class JobTests
         var gun = Scene.Throw(10, 90);
         var frog = Scene.Target("frog", typeof(FlogEnamy));
         Engine.Step(0.1f);
-        Touch(gun, frog);
+        Scene.Touch(gun, frog);
         Assert.False(gun.ismove || frog.GetComponent<FlogEnamy>().enabled);
         Assert.Equal(1, Uimanager.instance.nowenmylength);
     }
