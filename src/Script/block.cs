@@ -12,7 +12,7 @@ public class block : MonoBehaviour
     private static Dictionary<string, int> cs;
 
     public static block instance;
-    float glavity = 2;
+    float gravity = 2;
     private void Awake()
     {
         instance = this;
@@ -68,7 +68,7 @@ public class block : MonoBehaviour
                                 Uimanager.instance.nowenmylength += 1;
                                 ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
 
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
 
@@ -83,7 +83,7 @@ public class block : MonoBehaviour
                                 Uimanager.instance.nowenmylength += 1;
                                 ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
 
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                                 collision.gameObject.transform.localScale = new Vector2(collision.gameObject.transform.localScale.x, collision.gameObject.transform.localScale.y * -1);
@@ -102,7 +102,7 @@ public class block : MonoBehaviour
                                     collision.gameObject.GetComponent<Animator>().SetBool("issnail", true);
                                     Uimanager.instance.nowenmylength += 1;
                                     ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
-                                    collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                    collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                     collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                     collision.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                                     collision.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
@@ -117,7 +117,7 @@ public class block : MonoBehaviour
                                 collision.gameObject.GetComponent<FlogEnamy>().enabled = false;
                                 Uimanager.instance.nowenmylength += 1;
                                 ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<Animator>().SetTrigger("die");
@@ -150,7 +150,7 @@ public class block : MonoBehaviour
                             ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
                             collision.gameObject.AddComponent<Rigidbody2D>();
 
-                            collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                            collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                             collision.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
 
 
@@ -159,7 +159,7 @@ public class block : MonoBehaviour
                             
                             
                                 collision.gameObject.GetComponent<Crab>().enabled = false;
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
 
                             

@@ -14,7 +14,7 @@ public class blockgun : MonoBehaviour
     float focereposition=5;
     private static Dictionary<string, int> ct;
 
-    float glavity = 2;
+    float gravity = 2;
     Transform tagetcheckdie;
     void Start()
     {
@@ -82,7 +82,7 @@ public class blockgun : MonoBehaviour
                                 Uimanager.instance.nowenmylength += 1;
                                 ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
 
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
 
@@ -97,7 +97,7 @@ public class blockgun : MonoBehaviour
                                 Uimanager.instance.nowenmylength += 1;
                                 ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
 
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                                 collision.gameObject.transform.localScale = new Vector2(collision.gameObject.transform.localScale.x, collision.gameObject.transform.localScale.y * -1);
@@ -116,7 +116,7 @@ public class blockgun : MonoBehaviour
                                     collision.gameObject.GetComponent<Animator>().SetBool("issnail", true);
                                     Uimanager.instance.nowenmylength += 1;
                                     ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
-                                    collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                    collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                     collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                     collision.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                                     collision.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
@@ -131,7 +131,7 @@ public class blockgun : MonoBehaviour
                                 collision.gameObject.GetComponent<FlogEnamy>().enabled = false;
                                 Uimanager.instance.nowenmylength += 1;
                                 ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                                 collision.gameObject.GetComponent<Animator>().SetTrigger("die");
@@ -164,7 +164,7 @@ public class blockgun : MonoBehaviour
                             ItemManager.Instance.ShowStarMove(collision.gameObject.transform.position, 100, 0);
                             collision.gameObject.AddComponent<Rigidbody2D>();
 
-                            collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                            collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                             collision.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6);
 
 
@@ -172,7 +172,7 @@ public class blockgun : MonoBehaviour
                         case "crab":
                             
                                 collision.gameObject.GetComponent<Crab>().enabled = false;
-                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                                collision.gameObject.GetComponent<Rigidbody2D>().gravityScale = gravity;
                                 collision.gameObject.GetComponent<BoxCollider2D>().enabled = false;
                             
                             break;
