@@ -10,12 +10,12 @@ public class blockgun : MonoBehaviour
     public float speedmove;
     public float speedmoveRotay;
     public bool ismove;
-    float focere = 100;
-    float focereposition=5;
+    float force = 100;
+    float forceOffset=5;
     private static Dictionary<string, int> ct;
 
     float gravity = 2;
-    Transform tagetcheckdie;
+    Transform player;
     void Start()
     {
         GetData();
@@ -24,7 +24,7 @@ public class blockgun : MonoBehaviour
     {
         ismove = true;
         parent = transform.parent.gameObject;
-        tagetcheckdie = PlayerMoving.instance.transform;
+        player = PlayerMoving.instance.transform;
     }
    
     // Update is called once per frame
@@ -34,7 +34,7 @@ public class blockgun : MonoBehaviour
         {
             parent.transform.Translate(speedmove * Time.deltaTime, 0, 0);
             transform.Rotate(0, 0, speedmoveRotay * Time.deltaTime);
-            if (Vector2.Distance(tagetcheckdie.position, transform.position) > 7)
+            if (Vector2.Distance(player.position, transform.position) > 7)
             {
                 DesTroi();
             }
@@ -47,8 +47,8 @@ public class blockgun : MonoBehaviour
         ismove = false;
         Destroy(parent.gameObject, 2);
         GetComponent<Rigidbody2D>().gravityScale = 1;
-        GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(Random.Range(-focere, focere) , Random.Range(-focere, focere + 300)),
-            new Vector2(transform.position.x+Random.Range(-focereposition, focereposition), transform.position.y+ Random.Range(-focereposition, focereposition)));
+        GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(Random.Range(-force, force) , Random.Range(-force, force + 300)),
+            new Vector2(transform.position.x+Random.Range(-forceOffset, forceOffset), transform.position.y+ Random.Range(-forceOffset, forceOffset)));
         GetComponent<BoxCollider2D>().enabled = false;
     }
     private void OnTriggerEnter2D(Collider2D collision)
