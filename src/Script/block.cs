@@ -94,9 +94,8 @@ public class block : MonoBehaviour
                         case "snail":
                             if (collision.gameObject.GetComponent<Rigidbody2D>())
                             {
-                                string newString = collision.gameObject.name.Substring(1);
-                                bool falses = "Tutle".Contains(newString);
-                                if (!falses)
+                                bool isTurtle = "Tutle".Contains(collision.gameObject.name.Substring(1));
+                                if (!isTurtle)
                                 {
                                     collision.gameObject.GetComponent<SnailEnamy>().enabled = false;
                                     collision.gameObject.GetComponent<Animator>().SetBool("issnail", true);
