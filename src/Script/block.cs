@@ -34,10 +34,10 @@ public class block : MonoBehaviour
         transform.localScale = tagetscale.localScale;
     }
 
-    public void GetColision(bool style)
+    public void GetColision(bool enable)
     {
-        box.enabled = style;
-        if(style)
+        box.enabled = enable;
+        if(enable)
         {
             Invoke("DelayEnable", 0.1f);
         }
