@@ -20,8 +20,8 @@ public class block : MonoBehaviour
     void Start()
     {
        
-         taget = PlayerMoving.instance.transform.GetChild(0).GetChild(0).GetChild(2).GetChild(0).transform;
-         tagetscale = PlayerMoving.instance.transform.GetChild(0).transform;
+         taget = PlayerMoving.instance.transform.GetChild(0).GetChild(0).GetChild(2).GetChild(0);
+         tagetscale = PlayerMoving.instance.transform.GetChild(0);
 
         box = GetComponent<BoxCollider2D>();
     }

@@ -45,7 +45,7 @@ public class blockgun : MonoBehaviour
     public void DesTroi()
     {
         ismove = false;
-        Destroy(parent.gameObject, 2);
+        Destroy(parent, 2);
         GetComponent<Rigidbody2D>().gravityScale = 1;
         GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(Random.Range(-force, force) , Random.Range(-force, force + 300)),
             new Vector2(transform.position.x+Random.Range(-forceOffset, forceOffset), transform.position.y+ Random.Range(-forceOffset, forceOffset)));
