@@ -34,8 +34,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
