@@ -7,7 +7,7 @@ using Xunit;
 // The engine stand-in's objects, clock and Soundmanager.ismaplock are static, and the ad tests read standard output.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
     static string[] Output(Action act)
     {
