@@ -108,7 +108,7 @@ public class ScriptTests
         var holder = gun.transform.parent.gameObject;
         Engine.Step(0.5f);
         Assert.Equal((5f, 45f, true), (gun.transform.position.x, gun.transform.eulerAngles.z, gun.ismove));
-        Engine.Step(0.5f);
+        Engine.Step(0.25f);
         Assert.False(gun.ismove);
         Engine.Step(1.9f);
         Assert.True(holder);
